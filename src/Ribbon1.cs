@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.IO; 
 using System.IO.Pipes; 
 using Microsoft.Office.Tools.Ribbon; 
-using PriviNia.Result; 
+using static PriviNia.Result; 
 using System.Threading; 
 using System.Xml; 
 using System.Net; 
@@ -23,6 +23,16 @@ namespace PriviNia
 { 
     public partial class Ribbon1 
     { 
+        List<PriviNia.Result.PPTSentence> allsentences;
+        Object lockobject;
+        int correct_num;
+        int thread_num;
+        ProgressForm progressfrm;
+        DateTime start_time;
+        string accuracy;
+        internal int start_page;
+        internal int end_page;
+
         /// <summary>
         /// Runs once when the ribbon loads. Every group and control takes its label from
         /// UISetting.ini under its own Name. A blank entry hides the control, so the ini decides
@@ -400,12 +410,12 @@ namespace PriviNia
 										ppts.sentence = spi.TextFrame.TextRange;
 										ppts.text = myLine;
 										ppts.offset = ofs;
-										// offset is where the piece starts in the frame text. The
-										// +1 steps over the one delimiter the split removed.
-										// Example: "Hi.Yo" gives "Hi" at 0 and "Yo" at 3.
-										ofs += myLine.Length + 1;
 										allsentences.Add(ppts);
 									}
+									// offset is where the piece starts in the frame text. The
+									// +1 steps over the one delimiter the split removed, blank
+									// pieces included. Example: "Hi.Yo" gives "Hi" at 0 and "Yo" at 3.
+									ofs += myLine.Length + 1;
 								}
 							}
 						}
@@ -435,10 +445,10 @@ namespace PriviNia
 									ppts.sentence = shape.TextFrame.TextRange;
 									ppts.text = myLine;
 									ppts.offset = ofs;
-									//加1是因为分割时减了1
-									ofs += myLine.Length + 1;
 									allsentences.Add(ppts);
 								}
+								//加1是因为分割时减了1
+								ofs += myLine.Length + 1;
 							}
 						}
 					}
@@ -588,7 +598,7 @@ namespace PriviNia
 			SelriVikCorrectMethod.addselrivikmark.Clear();
 
             SelriVikCorrectMethod.thread_exit = false;
-            accuracy = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "UISetting.ini", "SelriVikCorrect", "accuracy");
+            accuracy = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "UISetting.ini", "SelriVikCorrect", "checklevel");
             // The server supplies the worker count. A reply that is not an integer falls back to
             // 16 threads.
             string thread_str = SelriVikCorrectMethod.GetCorrectResult("get_thread_number");
@@ -719,7 +729,7 @@ namespace PriviNia
             }
             
 			start_time = DateTime.Now;
-            accuracy = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "UISetting.ini", "SelriVikCorrect", "accuracy");
+            accuracy = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "UISetting.ini", "SelriVikCorrect", "checklevel");
             if (Globals.ThisAddIn.Application.ActiveWindow.Selection.ShapeRange.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
             {
                 string[] aline = Globals.ThisAddIn.Application.ActiveWindow.Selection.TextRange.Text.Split('.', ';', '?', '!', '。', '；', '？', '！', '\r','\v');
@@ -735,9 +745,9 @@ namespace PriviNia
                         ppts.sentence = Globals.ThisAddIn.Application.ActiveWindow.Selection.TextRange;
                         ppts.text = myLine;
                         ppts.offset = ofs;
-                        ofs += myLine.Length + 1;
                         allsentences.Add(ppts);
                     }
+                    ofs += myLine.Length + 1;
                 }
             }
            
@@ -1383,6 +1393,22 @@ namespace PriviNia
             Globals.Ribbons.Ribbon1.group13.Visible = false;
             Globals.Ribbons.Ribbon1.button29.Visible = false;
             Globals.Ribbons.Ribbon1.group8.Visible = true;
+        }
+
+        /// <summary>
+        /// The signed-in ribbon: the reverse of button29_Click, then the groups of the current
+        /// mode as button20_Click / button59_Click set them.
+        /// </summary>
+        internal void ShowLoginedGroups()
+        {
+            group8.Visible = false;
+            group6.Visible = true;
+            group1.Visible = true;
+            group5.Visible = true;
+            if (Globals.ThisAddIn.correct_type == "1")
+                button20_Click(null, null);
+            else
+                button59_Click(null, null);
         }
 
         private void button30_Click(object sender, RibbonControlEventArgs e)
