@@ -10,6 +10,8 @@ using System.Threading;
 using System.Windows.Forms;
 using PowerPointHost;
 using Xunit;
+using System.Collections.Generic;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -136,10 +138,36 @@ namespace Tests
         {
             Form box = WaitForm("MessageBoxForm");
             string text = Run(() => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-            Button[] buttons = Run(() => (Button[])box.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-            Post(() => buttons.First(b => b != null && b.DialogResult == result).PerformClick());
+            Post(() => box.DialogResult = result);
             for (int i = 0; i < 100 && Run(() => box.Visible); i++) Thread.Sleep(50);
             return text;
+        }
+
+        public static readonly string[] Addresses = { "loginpath=http://127.0.0.1:8080", "dicpath=http://127.0.0.1:8080", "correctpath1=http://127.0.0.1:8020", "correctpath2=http://127.0.0.1:8020" };
+
+        /// <summary>A fresh host with the service's address set, signed in.</summary>
+        public static HostWindow StartSignedIn(string[] uiSetting = null, string user = "test")
+        {
+            Start(uiSetting, Addresses);
+            SignIn(user, user == "test" ? "123456" : "654321");
+            return Host;
+        }
+
+        /// <summary>Every mark on the deck, in slide order.</summary>
+        public static List<PowerPoint.Shape> Marks()
+        {
+            return Run(() => Host.Application.ActivePresentation.Slides.SelectMany(s => s.Shapes).Where(s => s.Tags["selrivikcorrect"] != "").ToList());
+        }
+
+        /// <summary>Clicks a proofreading button and waits for its run: returns the result form's count text.</summary>
+        public static string Proofread(string button)
+        {
+            ClickLater(button);
+            Form done = WaitForm("AddMarkProgressForm");
+            string count = Run(() => Get<Label>(done, "label2").Text);
+            Press(done, "button1");
+            WaitIdle();
+            return count;
         }
 
         /// <summary>Signs in through 登录 and LoginFrm, giving the server address first when asked.</summary>
