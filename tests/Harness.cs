@@ -46,7 +46,12 @@ namespace Tests
             service = Process.Start(new ProcessStartInfo("mono", "\"" + Root + "stubs/Service/bin/Debug/net48/Service.exe\"") { UseShellExecute = false, RedirectStandardOutput = true });
             service.OutputDataReceived += (s, e) => { if (e.Data != null) lock (ServiceLog) ServiceLog.Add(e.Data); };
             service.BeginOutputReadLine();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => service.Kill();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                service.Kill();
+                Run(() => { if (Host != null) Host.Close(); Application.ExitThread(); });
+                ui.Join(5000);
+            };
             for (int i = 0; i < 100 && !Listening(8080); i++) Thread.Sleep(100);
         }
 
@@ -153,10 +158,10 @@ namespace Tests
             return Host;
         }
 
-        /// <summary>Every mark on the deck, in slide order.</summary>
+        /// <summary>Every mark on the deck, by slide and then by position.</summary>
         public static List<PowerPoint.Shape> Marks()
         {
-            return Run(() => Host.Application.ActivePresentation.Slides.SelectMany(s => s.Shapes).Where(s => s.Tags["selrivikcorrect"] != "").ToList());
+            return Run(() => Host.Application.ActivePresentation.Slides.SelectMany(s => s.Shapes).Where(s => s.Tags["selrivikcorrect"] != "").OrderBy(s => s.Parent.SlideIndex).ThenBy(s => s.Top).ThenBy(s => s.Left).ToList());
         }
 
         /// <summary>Clicks a proofreading button and waits for its run: returns the result form's count text.</summary>

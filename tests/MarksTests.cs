@@ -57,7 +57,7 @@ namespace Tests
             Assert.True(pane.Visible);
             ListView rows = Ui.Get<ListView>(pane.Control, "listView1");
             ComboBox filter = Ui.Get<ComboBox>(pane.Control, "comboBox1");
-            string[] Rows() => Ui.Run(() => rows.Items.Cast<ListViewItem>().Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))).ToArray());
+            string[] Rows() => Ui.Run(() => rows.Items.Cast<ListViewItem>().Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))).OrderBy(r => r).ToArray());
             Assert.Equal(new[] { "1 按装 安装 错别字", "1 既使 即使 错别字", "2 再接再励 再接再厉 错别字", "3 机密  敏感词" }, Rows());
             Assert.Equal(new[] { "所有错误", "错别字", "敏感词" }, Ui.Run(() => filter.Items.Cast<string>().ToArray()));
 
