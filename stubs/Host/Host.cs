@@ -21,7 +21,7 @@ namespace PowerPointHost
         public readonly PowerPoint.Application Application = new PowerPoint.Application();
         public readonly Factory Factory = new Factory();
         public AddInBase AddIn;
-        private readonly FlowLayoutPanel ribbonBar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 96, BackColor = Color.WhiteSmoke };
+        private readonly FlowLayoutPanel ribbonBar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, BackColor = Color.WhiteSmoke };
         private readonly ListBox slideList = new ListBox { Dock = DockStyle.Left, Width = 70 };
         private readonly Panel paneArea = new Panel { Dock = DockStyle.Right, Width = 0 };
         private readonly SlideView slideView;
@@ -127,10 +127,12 @@ namespace PowerPointHost
         {
             ribbonBar.SuspendLayout();
             ribbonBar.Controls.Clear();
+            foreach (RibbonTab tab in Factory.RibbonFactory.Ribbons.SelectMany(r => r.Tabs))
+                ribbonBar.Controls.Add(new Label { Text = tab.Label, AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
             foreach (RibbonGroup group in Components().OfType<RibbonGroup>().Where(g => g.Visible))
             {
-                GroupBox box = new GroupBox { Text = group.Label, AutoSize = true, Height = 90 };
-                FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = false };
+                GroupBox box = new GroupBox { Text = group.Label, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+                FlowLayoutPanel items = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, WrapContents = false };
                 foreach (RibbonControl c in group.Items.Where(i => i.Visible && !(i is RibbonSeparator)))
                     items.Controls.Add(MakeControl(c));
                 box.Controls.Add(items);
@@ -218,7 +220,7 @@ namespace PowerPointHost
                 {
                     RectangleF box = new RectangleF(s.Left, s.Top, s.Width, s.Height);
                     if (s.Type == MsoShapeType.msoAutoShape)
-                        using (Brush fill = new SolidBrush(Color.FromArgb(s.Fill.ForeColor.RGB & 0xFF, (s.Fill.ForeColor.RGB >> 8) & 0xFF, (s.Fill.ForeColor.RGB >> 16) & 0xFF)))
+                        using (Brush fill = new SolidBrush(Color.FromArgb(120, s.Fill.ForeColor.RGB & 0xFF, (s.Fill.ForeColor.RGB >> 8) & 0xFF, (s.Fill.ForeColor.RGB >> 16) & 0xFF)))
                             e.Graphics.FillRectangle(fill, box);
                     bool selected = (sel.Type == PowerPoint.PpSelectionType.ppSelectionShapes || sel.Type == PowerPoint.PpSelectionType.ppSelectionText) && sel.TextRange.Parent == s;
                     e.Graphics.DrawRectangle(selected ? Pens.Blue : Pens.LightGray, box.X, box.Y, box.Width, box.Height);
