@@ -178,7 +178,7 @@ namespace Tests
                     HttpListenerContext c;
                     try { c = slow.GetContext(); } catch { return; }
                     bool threads = c.Request.RawUrl.Contains("get_thread_number");
-                    if (!threads) { Interlocked.Increment(ref requests); Thread.Sleep(400); }
+                    if (!threads) { Interlocked.Increment(ref requests); Thread.Sleep(1000); }
                     byte[] body = System.Text.Encoding.UTF8.GetBytes(threads ? "1" : "[]");
                     c.Response.OutputStream.Write(body, 0, body.Length);
                     c.Response.Close();
