@@ -65,7 +65,7 @@ namespace PowerPointHost
         private HostWindow()
         {
             Text = "PowerPoint";
-            ClientSize = new Size(1100, 700);
+            ClientSize = new Size(1200, 860);
             slideView = new SlideView(this) { Dock = DockStyle.Fill };
             Controls.Add(slideView);
             Controls.Add(paneArea);
@@ -131,11 +131,12 @@ namespace PowerPointHost
                 ribbonBar.Controls.Add(new Label { Text = tab.Label, AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
             foreach (RibbonGroup group in Components().OfType<RibbonGroup>().Where(g => g.Visible))
             {
-                GroupBox box = new GroupBox { Text = group.Label, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+                GroupBox box = new GroupBox { Text = group.Label };
                 FlowLayoutPanel items = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, WrapContents = false };
                 foreach (RibbonControl c in group.Items.Where(i => i.Visible && !(i is RibbonSeparator)))
                     items.Controls.Add(MakeControl(c));
                 box.Controls.Add(items);
+                box.Size = new Size(items.PreferredSize.Width + 8, items.PreferredSize.Height + 22);
                 ribbonBar.Controls.Add(box);
             }
             ribbonBar.ResumeLayout();
