@@ -44,7 +44,7 @@ namespace Tests
             ui.Start();
             ready.WaitOne();
             service = Process.Start(new ProcessStartInfo("mono", "\"" + Root + "stubs/Service/bin/Debug/net48/Service.exe\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            service.OutputDataReceived += (s, e) => { if (e.Data != null) lock (ServiceLog) ServiceLog.Add(e.Data); };
+            service.OutputDataReceived += (s, e) => { if (e.Data != null) lock (serviceLog) serviceLog.Add(e.Data); };
             service.BeginOutputReadLine();
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
@@ -55,7 +55,10 @@ namespace Tests
             for (int i = 0; i < 100 && !Listening(8080); i++) Thread.Sleep(100);
         }
 
-        public static readonly System.Collections.Generic.List<string> ServiceLog = new System.Collections.Generic.List<string>();
+        private static readonly List<string> serviceLog = new List<string>();
+
+        /// <summary>The service's lines so far, copied under the lock its output thread adds them with.</summary>
+        public static string[] ServiceLog { get { lock (serviceLog) return serviceLog.ToArray(); } }
 
         private static bool Listening(int port)
         {

@@ -110,8 +110,11 @@ namespace PowerPointHost
             {
                 if (group.Name == name) return group.Visible;
                 foreach (RibbonControl c in group.Items)
-                    if (c.Name == name || c.Items.Any(i => i.Name == name && i.Visible))
-                        return group.Visible && c.Visible && (c.Name == name || c.Items.First(i => i.Name == name).Visible);
+                {
+                    if (c.Name == name) return group.Visible && c.Visible;
+                    RibbonControl item = c.Items.FirstOrDefault(i => i.Name == name);
+                    if (item != null) return group.Visible && c.Visible && item.Visible;
+                }
             }
             return false;
         }
@@ -178,11 +181,12 @@ namespace PowerPointHost
                     menu.Items.Add(item.Label.Replace("\n", ""), null, (s, e) => Click(target.Name));
                 }
                 if (c is RibbonSplitButton)
+                {
                     button.Click += (s, e) => Click(c.Name);
+                    button.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) menu.Show(button, 0, button.Height); };
+                }
                 else
                     button.Click += (s, e) => menu.Show(button, 0, button.Height);
-                if (c is RibbonSplitButton)
-                    button.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) menu.Show(button, 0, button.Height); };
             }
             else
                 button.Click += (s, e) => Click(c.Name);
