@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 
@@ -81,8 +80,16 @@ namespace PriviNia
                 return;
             }
             Microsoft.Office.Interop.PowerPoint.Shape shape = (Microsoft.Office.Interop.PowerPoint.Shape)listView1.SelectedItems[0].Tag;
+            bool exists = false;
+            foreach (Microsoft.Office.Interop.PowerPoint.Shape s in shape.Parent.Shapes)
+            {
+                if (s == shape)
+                {
+                    exists = true;
+                }
+            }
             //标记已被删除
-            if (!shape.Parent.Shapes.Contains(shape))
+            if (!exists)
             {
                 ListAllErrors("");
                 return;

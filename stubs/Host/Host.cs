@@ -81,6 +81,13 @@ namespace PowerPointHost
                     RefreshView();
                 }
             };
+            // The add-in moves the view or the selection from its panes and forms too, as from ribbon clicks.
+            Application.ActiveWindow.Selection.Changed += (s, e) =>
+            {
+                if (Application.ActiveWindow.View.Slide != null)
+                    slideList.SelectedIndex = Application.ActiveWindow.View.Slide.SlideIndex - 1;
+                slideView.Invalidate();
+            };
             FormClosed += (s, e) => AddIn.Stop();
         }
 
@@ -119,10 +126,19 @@ namespace PowerPointHost
             return false;
         }
 
-        /// <summary>A user's click on a ribbon control: raises its Click, then redraws.</summary>
+        /// <summary>A user's click on a ribbon control: raises its Click, then redraws. What the handler throws
+        /// is shown in a message box, as the Office runtime reports an add-in's UI errors, and the host goes on.</summary>
         public void Click(string name)
         {
-            ((RibbonControl)Find(name)).PerformClick();
+            RibbonControl control = (RibbonControl)Find(name);
+            try
+            {
+                control.PerformClick();
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, Text);
+            }
             RefreshView();
         }
 

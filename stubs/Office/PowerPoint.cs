@@ -261,11 +261,14 @@ namespace Microsoft.Office.Interop.PowerPoint
         internal Shape Shape;
         private int start, length;
         public PpSelectionType Type { get; private set; }
+        /// <summary>Raised by Select, which Slide.Select and Shape.Select also go through when they move the view: the host redraws on it.</summary>
+        public event EventHandler Changed;
 
         /// <summary>What the host sets when the user selects: a shape, or text start..start+length of a shape.</summary>
         public void Select(PpSelectionType type, Shape shape, int start, int length)
         {
             Type = type; Shape = shape; this.start = start; this.length = length;
+            Changed?.Invoke(this, EventArgs.Empty);
         }
 
         public ShapeRange ShapeRange { get { if (Shape == null) throw new InvalidOperationException("Nothing appropriate is currently selected."); return new ShapeRange(Shape); } }
