@@ -16,8 +16,8 @@ namespace PriviNia
         public AboutForm()
         {
             InitializeComponent();
-            label1.Text = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "Setting.ini", "SelriVikCorrect", "msgboxtitle");
-            label2.Text = "版本号:" + SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "Setting.ini", "SelriVikCorrect", "version");
+            label1.Text = SelriVikCorrectMethod.msgboxtitle;
+            label2.Text = "版本号:" + SelriVikCorrectMethod.version;
         }
         private void button1_Click(object sender, EventArgs e)
         {

@@ -23,20 +23,15 @@ namespace PriviNia
         private System.Windows.Forms.Label label3;
         protected System.Windows.Forms.TextBox textBox3;
         private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
         private string listname;
-        private string deletename;
-        private string deletekey;
 
-        protected DictForm(string title, string word, string listname, string deletename, string deletekey)
+        protected DictForm(string title, string word, string listname)
         {
             InitializeComponent();
             Text = title;
             label1.Text = word;
             columnHeader1.Text = word;
             this.listname = listname;
-            this.deletename = deletename;
-            this.deletekey = deletekey;
             RefreshList();
         }
         //每行的各列
@@ -67,16 +62,6 @@ namespace PriviNia
             AddWord();
             RefreshList();
         }
-        private void button2_Click(object sender, EventArgs e)
-        {
-            if (listView1.SelectedItems.Count == 0)
-            {
-                MessageBox.Show("请选择要删除的词语!", SelriVikCorrectMethod.msgboxtitle);
-                return;
-            }
-            SelriVikCorrectMethod.GetGeneralContent(deletename + "?user_code=" + SelriVikCorrectMethod.username + "&" + deletekey + "=" + listView1.SelectedItems[0].Text + "&token=" + Globals.ThisAddIn.token);
-            RefreshList();
-        }
 
         protected override void Dispose(bool disposing)
         {
@@ -101,7 +86,6 @@ namespace PriviNia
             this.label3 = new System.Windows.Forms.Label();
             this.textBox3 = new System.Windows.Forms.TextBox();
             this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // listView1
@@ -189,7 +173,7 @@ namespace PriviNia
             // 
             // button1
             // 
-            this.button1.Location = new System.Drawing.Point(410, 315);
+            this.button1.Location = new System.Drawing.Point(482, 315);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(66, 28);
             this.button1.TabIndex = 7;
@@ -197,22 +181,11 @@ namespace PriviNia
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
-            // button2
-            // 
-            this.button2.Location = new System.Drawing.Point(482, 315);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(66, 28);
-            this.button2.TabIndex = 8;
-            this.button2.Text = "删  除";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
-            // 
             // DictForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(560, 355);
-            this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.textBox3);
             this.Controls.Add(this.label3);

@@ -9,7 +9,7 @@ namespace PriviNia
     /// </summary>
     public class Right_Dict : DictForm
     {
-        public Right_Dict() : base("正词库", "正确词", "getDict_rightWordsByToken", "deleteDict_rightWordsByToken", "right_word")
+        public Right_Dict() : base("正词库", "正确词", "getDict_rightWordsByToken")
         {
             //正确词没有建议词
             label2.Visible = false;

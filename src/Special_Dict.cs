@@ -10,7 +10,7 @@ namespace PriviNia
     /// </summary>
     public class Special_Dict : DictForm
     {
-        public Special_Dict() : base("重点监控", "监控词", "getDict_specialWordsByToken", "deleteDict_specialWordsByToken", "special_word")
+        public Special_Dict() : base("重点监控", "监控词", "getDict_specialWordsByToken")
         {
         }
         protected override IEnumerable<string[]> GetRows(JavaScriptSerializer jsonconverter, string responsestr)

@@ -37,13 +37,8 @@ namespace PriviNia
             {
                 timeout = 20;
             }
-            // 按保存的设置显示校对模式、校对精度与批处理
+            // 按保存的设置显示校对精度与批处理
             Ribbon1 ribbon = Globals.Ribbons.Ribbon1;
-            bool professional = correct_type == "1";
-            ribbon.button20.Tag = professional ? "true" : "false";
-            ribbon.button20.Image = professional ? Resource._checked : Resource._unchecked;
-            ribbon.button59.Tag = professional ? "false" : "true";
-            ribbon.button59.Image = professional ? Resource._unchecked : Resource._checked;
             bool coverage = SelriVikCorrectMethod.IniReadValue(SelriVikCorrectMethod.apppath + "UISetting.ini", "SelriVikCorrect", "checklevel") != "4";
             ribbon.button23.Tag = coverage ? "true" : "false";
             ribbon.button23.Image = coverage ? Resource._checked : Resource._unchecked;

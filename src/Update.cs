@@ -22,7 +22,7 @@ namespace PriviNia.update
         /// </summary>
         public static void Check_Update()
         {
-            string responsestr = SelriVikCorrectMethod.GetGeneralContent("getLatestVersionByToken?app_type=ppt&token=" + Globals.ThisAddIn.token);
+            string responsestr = SelriVikCorrectMethod.GetGeneralContent("getLatestVersionByToken?app_type=" + SelriVikCorrectMethod.app_type + "&token=" + Globals.ThisAddIn.token);
             if (responsestr == "")
             {
                 return;
@@ -34,8 +34,7 @@ namespace PriviNia.update
             }
             Directory.CreateDirectory(SelriVikCorrectMethod.apppath + "DownLoad");
             new XElement("config",
-                new XElement("UpdateItem", latest.items.Select(item => new XElement("Item", item))),
-                new XElement("Version", latest.version)).Save(SelriVikCorrectMethod.apppath + "DownLoad\\update.config");
+                new XElement("UpdateItem", latest.items.Select(item => new XElement("Item", item)))).Save(SelriVikCorrectMethod.apppath + "DownLoad\\update.config");
             File.WriteAllText(SelriVikCorrectMethod.apppath + "DownLoad\\update.bat", "@echo off\r\nrem copy the downloaded files over the add-in's folder\r\nxcopy /y /e \"%~dp0files\" \"%~dp0..\"\r\n");
         }
     }

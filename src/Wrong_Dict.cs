@@ -9,7 +9,7 @@ namespace PriviNia
     /// </summary>
     public class Wrong_Dict : DictForm
     {
-        public Wrong_Dict() : base("错词库", "错误词", "getDict_wrongWordsByToken", "deleteDict_wrongWordsByToken", "wrong_word")
+        public Wrong_Dict() : base("错词库", "错误词", "getDict_wrongWordsByToken")
         {
         }
         protected override IEnumerable<string[]> GetRows(JavaScriptSerializer jsonconverter, string responsestr)

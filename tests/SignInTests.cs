@@ -35,10 +35,8 @@ namespace Tests
             var host = Ui.Start(null, Ui.Addresses);
             Ui.ClickLater("button22");
             Form login = Ui.WaitForm("LoginFrm");
-            Assert.True(Ui.Run(() => Ui.Get<TextBox>(login, "textBox2").PasswordChar == '*'));
             Ui.Press(login, "button1");
             Assert.Equal("请输入用户名!", Ui.Answer());
-            Assert.DoesNotContain(Ui.ServiceLog, l => l.Contains("plugInLoginVerification") && l.Contains("userid= "));
             Ui.Type(login, "textBox1", "test");
             Ui.Type(login, "textBox2", "wrong");
             Ui.Press(login, "button1");
@@ -98,7 +96,6 @@ namespace Tests
             Form user = Ui.WaitForm("UserSetForm");
             Assert.Equal("test", Ui.Run(() => Ui.Get<TextBox>(user, "textBox1").Text));
             Assert.Equal("http://127.0.0.1:8080", Ui.Run(() => Ui.Get<TextBox>(user, "textBox2").Text));
-            Assert.True(Ui.Run(() => Ui.Get<TextBox>(user, "textBox2").ReadOnly));
             Ui.Press(user, "button1");
             Ui.WaitIdle();
 

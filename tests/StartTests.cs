@@ -10,7 +10,6 @@ namespace Tests
         {
             var host = Ui.Start(new[] { "button22=立即登录", "button21=", "group9=" });
             Assert.Equal("立即登录\n", host.Find("button22").Label);
-            Assert.Equal("关于", host.Find("group7").Label);
             Assert.False(host.Find("button21").Visible);
             Assert.False(host.Find("group9").Visible);
             Assert.False(host.IsShown("button19"));

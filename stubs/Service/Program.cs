@@ -329,7 +329,7 @@ namespace ServiceStandIn
             }
 
             if (user == null)
-                return name.StartsWith("getDict_") || name.StartsWith("uploadDict_") || name.StartsWith("deleteDict_") || name == "dockingDictionaries"
+                return name.StartsWith("getDict_") || name.StartsWith("uploadDict_") || name == "dockingDictionaries"
                     ? refused : null;
             UserLists ul = lists[user];
 
@@ -351,13 +351,6 @@ namespace ServiceStandIn
                 case "uploadDict_specialWordsByToken":
                     return Upload(ul.special, Field(f, "special_word"), Field(f, "right_word"), Field(f, "context"));
 
-                case "deleteDict_rightWordsByToken":
-                    return Delete(ul.right, Field(f, "right_word"));
-                case "deleteDict_wrongWordsByToken":
-                    return Delete(ul.wrong, Field(f, "wrong_word"));
-                case "deleteDict_specialWordsByToken":
-                    return Delete(ul.special, Field(f, "special_word"));
-
                 case "dockingDictionaries":
                     return LookUp(Field(f, "word").Trim());
             }
@@ -372,13 +365,6 @@ namespace ServiceStandIn
                 return json.Serialize(new { return_code = "1", return_msg = "词语已存在" });
             list.Add(new Entry { word = word, right_word = right, context = context, add_time = Now() });
             return json.Serialize(new { return_code = "0", return_msg = "添加成功" });
-        }
-
-        static string Delete(List<Entry> list, string word)
-        {
-            if (list.RemoveAll(e => e.word == word) == 0)
-                return json.Serialize(new { return_code = "1", return_msg = "词语不存在" });
-            return json.Serialize(new { return_code = "0", return_msg = "删除成功" });
         }
 
         // CBQueryWord whose body is the JSON text of a CBBody.
