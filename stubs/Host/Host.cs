@@ -78,7 +78,6 @@ namespace PowerPointHost
                 {
                     Application.ActiveWindow.View.GotoSlide(slideList.SelectedIndex + 1);
                     Application.ActiveWindow.Selection.Select(PowerPoint.PpSelectionType.ppSelectionNone, null, 0, 0);
-                    RefreshView();
                 }
             };
             // The add-in moves the view or the selection from its panes and forms too, as from ribbon clicks.
