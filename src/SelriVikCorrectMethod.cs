@@ -12,6 +12,7 @@ using System.Management;
 using System.Net.Sockets;
 using System.Media;
 using System.Threading;
+using System.Web;
 
 namespace PriviNia
 {
@@ -76,12 +77,14 @@ namespace PriviNia
                 W_Request.ContentType = "application/x-www-form-urlencoded";
                 W_Request.Method = "GET";
                 W_Request.Timeout = Globals.ThisAddIn.timeout * 1000;
-                WebResponse W_Response = W_Request.GetResponse();
-                StreamReader reader = new StreamReader(W_Response.GetResponseStream(), Encoding.GetEncoding("utf-8"));
-                strResult = reader.ReadToEnd();
-                reader.Close();
-                reader.Dispose();
-                W_Response.Close();
+                using (WebResponse W_Response = W_Request.GetResponse())
+                {
+                    StreamReader reader = new StreamReader(W_Response.GetResponseStream(), Encoding.GetEncoding("utf-8"));
+                    strResult = reader.ReadToEnd();
+                    reader.Close();
+                    reader.Dispose();
+                    W_Response.Close();
+                }
             }
             catch (Exception)
             {
@@ -171,13 +174,15 @@ namespace PriviNia
                 Stream requestStream = request.GetRequestStream();
                 requestStream.Write(requestBytes, 0, requestBytes.Length);
                 requestStream.Close();
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                if (response.StatusCode == HttpStatusCode.OK)
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
-                    StreamReader sr = new StreamReader(response.GetResponseStream());
-                    result = sr.ReadToEnd();
+                    if (response.StatusCode == HttpStatusCode.OK)
+                    {
+                        StreamReader sr = new StreamReader(response.GetResponseStream());
+                        result = sr.ReadToEnd();
+                    }
+                    response.Close();
                 }
-                response.Close();
             }
             catch (Exception ex)
             {
@@ -224,7 +229,7 @@ namespace PriviNia
                 TimeSpan timeStamp = dt.ToUniversalTime() - new DateTime(1970, 1, 1); //Unix时间戳
                 string timestr = timeStamp.TotalMilliseconds.ToString().Substring(0, 10);
                 string localip = SelriVikCorrectMethod.getLocalIPOnce();
-                string result = GetGeneralContent("plugInLoginVerification" + "?type=word&userid=" + username + "&pwd=" + pwd + "&call_time=" + timestr + "&authedkey=" + cpuint_str+"&ip="+localip);
+                string result = GetGeneralContent("plugInLoginVerification" + "?type=word&userid=" + HttpUtility.UrlEncode(username) + "&pwd=" + HttpUtility.UrlEncode(pwd) + "&call_time=" + timestr + "&authedkey=" + cpuint_str+"&ip="+localip);
                 if (result != "")
                 {
                     //JSON解析  
@@ -332,8 +337,8 @@ namespace PriviNia
             }
             string response_str = GetGeneralContent("uploadDict_rightWordsByToken"+
                 "?user_code=" + SelriVikCorrectMethod.username +
-                "&right_word=" + righword+
-                "&context="+ context_str + "&token=" + Globals.ThisAddIn.token);
+                "&right_word=" + HttpUtility.UrlEncode(righword)+
+                "&context="+ HttpUtility.UrlEncode(context_str) + "&token=" + Globals.ThisAddIn.token);
             if (response_str.Trim() == "" & show_msgbox)
             {
                 MessageBox.Show("添加失败！", SelriVikCorrectMethod.msgboxtitle);
@@ -363,7 +368,7 @@ namespace PriviNia
                 }
                 catch (Exception ex)
                 {
-
+                    key = false;
                 }
             }            
             return key;
@@ -382,9 +387,9 @@ namespace PriviNia
             }
             string response_str = GetGeneralContent("uploadDict_wrongWordsByToken" +
                 "?user_code=" + SelriVikCorrectMethod.username +
-                "&wrong_word=" + wrongword +
-                "&right_word=" + rightword +
-                "&context="+ context_str+"&token="+ Globals.ThisAddIn.token);
+                "&wrong_word=" + HttpUtility.UrlEncode(wrongword) +
+                "&right_word=" + HttpUtility.UrlEncode(rightword) +
+                "&context="+ HttpUtility.UrlEncode(context_str)+"&token="+ Globals.ThisAddIn.token);
             if (response_str.Trim() == "" & show_msgbox)
             {
                 MessageBox.Show("添加失败！", SelriVikCorrectMethod.msgboxtitle);
@@ -414,7 +419,7 @@ namespace PriviNia
                 }
                 catch (Exception ex)
                 {
-
+                    key = false;
                 }
             }
             return key;
@@ -428,8 +433,8 @@ namespace PriviNia
             //读取文件的头 
             using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
             {
-                byte[] headerUnicode = new byte[] { 0xFF, 0xFE, 0x41 };
-                byte[] headerUnicodeBigEndian = new byte[] { 0xFE, 0xFF, 0x00 };
+                byte[] headerUnicode = new byte[] { 0xFF, 0xFE };
+                byte[] headerUnicodeBigEndian = new byte[] { 0xFE, 0xFF };
                 byte[] headerUTF8 = new byte[] { 0xEF, 0xBB, 0xBF };   //带BOM
                 Encoding targetEncoding = Encoding.Default;
                 BinaryReader reader = new BinaryReader(fs);
@@ -440,11 +445,11 @@ namespace PriviNia
                 {
                     targetEncoding = Encoding.UTF8;
                 }
-                else if (ss[0] == headerUnicodeBigEndian[0] && ss[1] == headerUnicodeBigEndian[1] && ss[2] == headerUnicodeBigEndian[2])
+                else if (ss.Length > 1 && ss[0] == headerUnicodeBigEndian[0] && ss[1] == headerUnicodeBigEndian[1])
                 {
                     targetEncoding = Encoding.BigEndianUnicode;
                 }
-                else if (ss[0] == headerUnicode[0] && ss[1] == headerUnicode[1] && ss[2] == headerUnicode[2])
+                else if (ss.Length > 1 && ss[0] == headerUnicode[0] && ss[1] == headerUnicode[1])
                 {
                     targetEncoding = Encoding.Unicode;
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
@@ -21,9 +22,9 @@ namespace PriviNia
         {
             string response_str = SelriVikCorrectMethod.GetGeneralContent("uploadDict_specialWordsByToken" +
                 "?user_code=" + SelriVikCorrectMethod.username +
-                "&special_word=" + textBox1.Text +
-                "&right_word=" + textBox2.Text +
-                "&context=" + textBox3.Text + "&token=" + Globals.ThisAddIn.token);
+                "&special_word=" + HttpUtility.UrlEncode(textBox1.Text) +
+                "&right_word=" + HttpUtility.UrlEncode(textBox2.Text) +
+                "&context=" + HttpUtility.UrlEncode(textBox3.Text) + "&token=" + Globals.ThisAddIn.token);
             if (response_str.Trim() == "")
             {
                 MessageBox.Show("添加失败！", SelriVikCorrectMethod.msgboxtitle);

@@ -57,6 +57,15 @@ namespace Tests
         }
 
         [Fact]
+        public void APasswordWithQueryCharactersSignsIn()
+        {
+            var host = Ui.Start(null, Ui.Addresses);
+            Ui.SignIn("wang", "Wang#2026&ok");
+            Assert.False(Ui.IsOpen("LoginFrm"));
+            Assert.True(host.IsShown("group1"));
+        }
+
+        [Fact]
         public void SignInIsKeptAtStartAndSignOutReturnsToLogin()
         {
             Ui.StartSignedIn(new[] { "correct_type=2" });

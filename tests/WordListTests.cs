@@ -62,9 +62,11 @@ namespace Tests
         {
             Ui.StartSignedIn(new[] { "correct_type=2" }, "demo");
             Form list = Open("button13");
+            Ui.Type(list, "textBox3", "按装 & 部署");
             Add(list, "按装");
             Assert.Equal("添加成功", Ui.Answer());
             Assert.Equal(new[] { "校对", "按装" }, Words(list));
+            Assert.Equal("按装 & 部署", Ui.Run(() => Ui.Get<ListView>(list, "listView1").Items[1].SubItems[1].Text));
             Close(list);
             // The other word-list tests add words to this account too: only 按装 must be left out.
             string[] marked = MarkedWords();
