@@ -1243,8 +1243,7 @@ namespace PriviNia
 				cbtf.ShowDialog();
 				return;
 			}
-			// The selected text is added to the query string unencoded.
-			string responsestr = SelriVikCorrectMethod.GetGeneralContent("dockingDictionaries?token=" + Globals.ThisAddIn.token + "&word=" + Globals.ThisAddIn.Application.ActiveWindow.Selection.TextRange.Text);
+			string responsestr = SelriVikCorrectMethod.GetGeneralContent("dockingDictionaries?token=" + Globals.ThisAddIn.token + "&word=" + HttpUtility.UrlEncode(Globals.ThisAddIn.Application.ActiveWindow.Selection.TextRange.Text));
 			if (responsestr != "")
 			{
 				JavaScriptSerializer jsonconverter = new JavaScriptSerializer();
