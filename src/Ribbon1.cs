@@ -321,7 +321,6 @@ namespace PriviNia
 						// left. Example: 10 s elapsed, 20 of 100 done, gives 10 / 20 * 80 = 40 s.
 						double dt = ts.TotalSeconds / progressfrm.progressBar1.Value * (progressfrm.progressBar1.Maximum - progressfrm.progressBar1.Value);
 						string t2 = "剩余:" + dt.ToString("f1") + "秒";
-						string t3 = "已完成:" + (progressfrm.progressBar1.Value * 100 / progressfrm.progressBar1.Maximum).ToString("f1")+"%";
 						progressfrm.label1.Text = t1 + t2;
 					};
 					progressfrm.label1.Invoke(actionDelegate, new object[] { "" });
@@ -339,7 +338,6 @@ namespace PriviNia
 					
 					double dt = ts.TotalSeconds / progressfrm.progressBar1.Value * (progressfrm.progressBar1.Maximum - progressfrm.progressBar1.Value);
 					string t2 = "剩余:" + dt.ToString("f1") + "秒";
-					string t3 = "已完成:" + (progressfrm.progressBar1.Value / progressfrm.progressBar1.Maximum).ToString("f1") + "%";
 					progressfrm.label1.Text = t1 + t2;
 
 				}
@@ -569,8 +567,7 @@ namespace PriviNia
                     {
                         if (Globals.ThisAddIn.correct_type == "1")
                         {
-                            DialogResult adr;
-                            adr = MessageBox.Show("您还没有设置学科领域，本次校对将取消！", SelriVikCorrectMethod.msgboxtitle);
+                            MessageBox.Show("您还没有设置学科领域，本次校对将取消！", SelriVikCorrectMethod.msgboxtitle);
                             return;
                         }
                     }
@@ -836,8 +833,7 @@ namespace PriviNia
                         // and only the first one found is kept.
                         if (!tmpdict.ContainsKey(iKey))
                         {
-                            string iKey1 = "SelriVikCorrect_" + (10000 + slide.SlideIndex).ToString() + "_" + (1000 + (int)shape.Top).ToString() + "_" + (1000 + (int)shape.Left).ToString();
-                            tmpdict.Add(iKey1, shape);
+                            tmpdict.Add(iKey, shape);
                         }
                     }
                 }
