@@ -295,13 +295,13 @@ namespace PriviNia
         }
 		
 		/// <summary>
-		/// isadd == false means one more sentence is done; true means close the form. Workers call
+		/// isfinished == false means one more sentence is done; true means close the form. Workers call
 		/// this from background threads, so each branch marshals onto the form's thread through
 		/// Invoke when needed.
 		/// </summary>
-		void UpdateProgress(bool isadd)
+		void UpdateProgress(bool isfinished)
 		{
-			if(isadd == false)
+			if(isfinished == false)
 			{
 				if (progressfrm.label1.InvokeRequired)
 				{
@@ -789,7 +789,7 @@ namespace PriviNia
         {
 
             float selectionTop = 0;
-            bool isok = false;
+            bool selectionIsMark = false;
             float selectionLeft = 0;
             if (Globals.ThisAddIn.Application.Presentations.Count < 1 || Globals.ThisAddIn.Application.ActivePresentation.Slides.Count < 1)
             {
@@ -809,7 +809,7 @@ namespace PriviNia
                 // reference key has left 0.
                 if (Globals.ThisAddIn.Application.ActiveWindow.Selection.ShapeRange.HasTextFrame == MsoTriState.msoTrue && Globals.ThisAddIn.Application.ActiveWindow.Selection.TextRange.Parent.Tags["selrivikcorrect"] != "")
                 {
-                    isok = true;
+                    selectionIsMark = true;
                     selectionLeft = Globals.ThisAddIn.Application.ActiveWindow.Selection.ShapeRange.Left;
                 }
             }
@@ -848,7 +848,7 @@ namespace PriviNia
             // When the selection is not a mark, a null entry holds its position in the order, so
             // the neighbours on either side can still be found. A neighbour may itself be that
             // null placeholder.
-            if (isok == false)
+            if (selectionIsMark == false)
             {
                 //找不到加入一项以免下面出现异常
                 tmpdict.Add(currentKey, null);

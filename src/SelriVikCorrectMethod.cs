@@ -103,16 +103,16 @@ namespace PriviNia
             StreamReader reader = null;
             try
             {
-                string responseStr = "";
+                string request_url = "";
                 if (!param_str.Contains("http"))
                 {
-                    responseStr = Globals.ThisAddIn.correct_url + "/do" + "?method=" + param_str;
+                    request_url = Globals.ThisAddIn.correct_url + "/do" + "?method=" + param_str;
                 }
                 else
                 {
-                    responseStr = param_str;
+                    request_url = param_str;
                 }                
-                WebRequest W_Request = WebRequest.Create(responseStr);
+                WebRequest W_Request = WebRequest.Create(request_url);
                 W_Request.ContentType = "application/x-www-form-urlencoded";
                 W_Request.Method = "GET";
                 if (param_str == "get_thread_number")
@@ -147,23 +147,23 @@ namespace PriviNia
             }
             return result_str;
         }
-        public static string GetCorrectResult(string sever_url, string post_date, bool gzip = false)
+        public static string GetCorrectResult(string server_url, string post_data, bool gzip = false)
         {
             string result = "";
             if (gzip)
             {
-                post_date = "method=" + post_date;
+                post_data = "method=" + post_data;
             }
-            post_date = post_date.Replace("=", ":\"").Replace("&", "\",");
-            post_date = "{" + post_date + "\"}";//转换为Json格式
+            post_data = post_data.Replace("=", ":\"").Replace("&", "\",");
+            post_data = "{" + post_data + "\"}";//转换为Json格式
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sever_url+"/do");
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(server_url+"/do");
                 request.Timeout = Globals.ThisAddIn.timeout * 1000;
                 request.KeepAlive = true;
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(post_date);
+                byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(post_data);
                 if (gzip)
                 {
                     request.Headers.Add("Content-Encoding", "gzip");
